@@ -549,15 +549,18 @@ namespace TopicPicker
 
 		private void cmdOK_Click(object sender, System.EventArgs e)
 		{
-			// Each int.Parse throws on empty or non-numeric text. The assignments run in order, so
-			// a failure partway leaves the earlier fields already written and the later ones
-			// unchanged, and the form stays open.
-			MainForm.iMaxCnt		= int.Parse( txtMaxCnt.Text );
-			MainForm.iChkLen		= int.Parse( txtChkLen.Text ); 
-			MainForm.iChkCnt		= int.Parse( txtChkCnt.Text ); 
+			// Each int.Parse throws on empty or non-numeric text. All four numbers are parsed
+			// before anything is written, so a failure leaves MainForm unchanged and the form open.
+			int iMaxCnt			= int.Parse( txtMaxCnt.Text );
+			int iChkLen			= int.Parse( txtChkLen.Text ); 
+			int iChkCnt			= int.Parse( txtChkCnt.Text ); 
+			int iVolume			= int.Parse( txtVolume.Text );
+			MainForm.iMaxCnt		= iMaxCnt;
+			MainForm.iChkLen		= iChkLen; 
+			MainForm.iChkCnt		= iChkCnt; 
 			MainForm.strKeyword		= txtKeyword.Text;
 			MainForm.strmp3name		= txtmp3name.Text;
-			MainForm.iVolume		= int.Parse( txtVolume.Text );
+			MainForm.iVolume		= iVolume;
 			if(this.chkDisp.Checked == true){
 				MainForm.iDisp = 1;
 			}

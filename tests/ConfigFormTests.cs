@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TopicPicker
+{
+	/// <summary>
+	/// MainForm の 設定 ボタンから開いた ConfigForm を操作するテストです。
+	/// </summary>
+	public class ConfigFormTests
+	{
+		private MainForm mainForm = new MainForm();
+
+		public ConfigFormTests()
+		{
+			mainForm.Show();
+		}
+
+		/// <summary>
+		/// 設定 ボタンで ConfigForm を開き、開いている間に action を実行します。
+		/// action の例外を返し、画面がまだ開いていればキャンセルで閉じます。
+		/// </summary>
+		private Exception OpenConfig(Action<Form> action, out bool bOpen)
+		{
+			Exception ex = null;
+			bool bStillOpen = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				Form frm = Application.OpenForms.OfType<ConfigForm>().FirstOrDefault(f => f.Visible);
+				if(frm == null) return;
+				timer.Stop();
+				try{ action(frm); }
+				catch(Exception e){ ex = e; }
+				bStillOpen = frm.Visible;
+				if(bStillOpen) Click(frm, "cmdCancel");
+			};
+			timer.Start();
+			Click(mainForm, "cmdConfig");
+			timer.Dispose();
+			bOpen = bStillOpen;
+			return ex;
+		}
+
+		private Exception OpenConfig(Action<Form> action)
+		{
+			bool bOpen;
+			return OpenConfig(action, out bOpen);
+		}
+
+		private static T Find<T>(Form frm, string strName) where T : Control
+		{
+			return (T)frm.Controls.Find(strName, true)[0];
+		}
+
+		private static void Click(Form frm, string strName)
+		{
+			Find<Button>(frm, strName).PerformClick();
+		}
+
+		private static string[] Shown(Form frm)
+		{
+			return new string[]{
+				Find<TextBox>(frm, "txtMaxCnt").Text, Find<TextBox>(frm, "txtChkLen").Text, Find<TextBox>(frm, "txtChkCnt").Text,
+				Find<TextBox>(frm, "txtKeyword").Text, Find<TextBox>(frm, "txtmp3name").Text, Find<TextBox>(frm, "txtVolume").Text,
+				string.Concat(new string[]{ "chkDisp", "chkSound", "chkSound2", "chkRemove", "chkDispCnt", "chkDispKeyword", "chkUpdate" }
+					.Select(s => Find<CheckBox>(frm, s).Checked ? "1" : "0")),
+				Find<RadioButton>(frm, "radTray").Checked ? "tray" : Find<RadioButton>(frm, "radDisp").Checked ? "disp" : "none" };
+		}
+
+		private static void Store(int iStartDisp)
+		{
+			MainForm.iMaxCnt = 11; MainForm.iChkLen = 22; MainForm.iChkCnt = 3;
+			MainForm.strKeyword = "鍵"; MainForm.strmp3name = "a.mp3"; MainForm.iVolume = 40;
+			MainForm.iDisp = 1; MainForm.iSound = 2; MainForm.iSound2 = 0; MainForm.iRemove = 1;
+			MainForm.iDispCnt = 1; MainForm.iDispKeyword = 0; MainForm.iUpdate = 1;
+			MainForm.iStartDisp = iStartDisp;
+		}
+
+		private static string Stored()
+		{
+			return string.Join(",", MainForm.iMaxCnt, MainForm.iChkLen, MainForm.iChkCnt, MainForm.strKeyword, MainForm.strmp3name,
+				MainForm.iVolume, MainForm.iDisp, MainForm.iSound, MainForm.iSound2, MainForm.iRemove, MainForm.iDispCnt,
+				MainForm.iDispKeyword, MainForm.iUpdate, MainForm.iStartDisp);
+		}
+
+		[Fact]
+		public void J0_StartOpensConfigAsDialog()
+		{
+			Assert.Same(mainForm, MainForm.mainForm);
+			Assert.True(File.Exists(Path.Combine(MainForm.curdir, "TopicPicker.exe")));
+			bool bModal = false;
+			OpenConfig(frm => bModal = frm.Modal);
+			Assert.True(bModal);
+		}
+
+		[Fact]
+		public void J1_ShowsStoredSettings()
+		{
+			Store(2);
+			string[] shown = null;
+			OpenConfig(frm => shown = Shown(frm));
+			Assert.Equal(new string[]{ "11", "22", "3", "鍵", "a.mp3", "40", "1001101", "disp" }, shown);
+			Store(0);
+			OpenConfig(frm => shown = Shown(frm));
+			Assert.Equal("tray", shown[7]);
+		}
+
+		[Fact]
+		public void J2_SavesAndShowsAgain()
+		{
+			Store(1);
+			Assert.Null(OpenConfig(frm => {
+				Find<TextBox>(frm, "txtMaxCnt").Text = "7";
+				Find<TextBox>(frm, "txtKeyword").Text = "話題";
+				Find<TextBox>(frm, "txtVolume").Text = "80";
+				Find<CheckBox>(frm, "chkSound").Checked = true;
+				Find<CheckBox>(frm, "chkUpdate").Checked = false;
+				Find<RadioButton>(frm, "radTray").Checked = true;
+				Click(frm, "cmdOK");
+			}));
+			Assert.Equal("7,22,3,話題,a.mp3,80,1,1,0,1,1,0,0,0", Stored());
+			string[] shown = null;
+			OpenConfig(frm => shown = Shown(frm));
+			Assert.Equal(new string[]{ "7", "22", "3", "話題", "a.mp3", "80", "1101100", "tray" }, shown);
+		}
+
+		[Fact]
+		public void J2_BadNumberKeepsEverythingAndStaysOpen()
+		{
+			Store(1);
+			string strBefore = Stored();
+			bool bOpen;
+			Exception ex = OpenConfig(frm => {
+				Find<TextBox>(frm, "txtMaxCnt").Text = "99";
+				Find<TextBox>(frm, "txtKeyword").Text = "変更";
+				Find<TextBox>(frm, "txtVolume").Text = "";
+				Click(frm, "cmdOK");
+			}, out bOpen);
+			Assert.IsType<FormatException>(ex);
+			Assert.True(bOpen);
+			Assert.Equal(strBefore, Stored());
+		}
+
+		[Fact]
+		public void J3_CancelAfterPresetKeepsEverything()
+		{
+			Store(1);
+			string strBefore = Stored();
+			OpenConfig(frm => {
+				Click(frm, "cmdCheck");
+				Find<RadioButton>(frm, "radDisp").Checked = true;
+				Click(frm, "cmdCancel");
+			});
+			Assert.Equal(strBefore, Stored());
+		}
+
+		[Fact]
+		public void J4_PresetsReachMainFormOnOK()
+		{
+			Store(1);
+			OpenConfig(frm => { Click(frm, "cmdCheck"); Click(frm, "cmdOK"); });
+			Assert.Equal("30,12,5,鍵,a.mp3,40,1,1,1,0,1,1,1,0", Stored());
+			OpenConfig(frm => { Click(frm, "cmdDisp"); Click(frm, "cmdOK"); });
+			Assert.Equal("10,12,2,鍵,a.mp3,40,1,1,1,0,1,1,1,1", Stored());
+		}
+	}
+}
