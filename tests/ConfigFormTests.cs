@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace TopicPicker
@@ -49,6 +50,24 @@ namespace TopicPicker
 		{
 			bool bOpen;
 			return OpenConfig(action, out bOpen);
+		}
+
+		/// <summary>
+		/// ConfigForm の上に開いた画面（メッセージボックスなど）を answer に渡すタイマーを始めます。
+		/// </summary>
+		private static Timer Answer(Action<Form> answer)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach(Form frm in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if(frm.Visible && !(frm is MainForm) && !(frm is ConfigForm)) answer(frm);
+				}
+			};
+			timer.Start();
+			return timer;
 		}
 
 		private static T Find<T>(Form frm, string strName) where T : Control
@@ -166,6 +185,44 @@ namespace TopicPicker
 			Assert.Equal("30,12,5,鍵,a.mp3,40,1,1,1,0,1,1,1,0", Stored());
 			OpenConfig(frm => { Click(frm, "cmdDisp"); Click(frm, "cmdOK"); });
 			Assert.Equal("10,12,2,鍵,a.mp3,40,1,1,1,0,1,1,1,1", Stored());
+		}
+
+		[Fact]
+		public void J5_StartWithWindowsSetAndReset()
+		{
+			// Windows には常にある Run キーを、Mono のレジストリに用意します。
+			const string strRun = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
+			Registry.CurrentUser.CreateSubKey(strRun).Close();
+			Func<object> read = () => Registry.CurrentUser.OpenSubKey(strRun).GetValue("Dorvomex_TopicPicker");
+			object set = null, reset = "";
+			bool bOpen;
+			Assert.Null(OpenConfig(frm => {
+				Click(frm, "cmdSet");
+				set = read();
+				Click(frm, "cmdReset");
+				reset = read();
+				Click(frm, "cmdReset");
+			}, out bOpen));
+			Assert.Equal(Application.ExecutablePath, set);
+			Assert.Null(reset);
+			Assert.True(bOpen);
+		}
+
+		[Fact]
+		public void J6_StylePresetsReplaceCss()
+		{
+			string strLog = Path.Combine(MainForm.curdir, "log");
+			foreach(string strName in new string[]{ "Small1", "Small2", "BigA1", "BigB1" })
+			{
+				File.Delete(Path.Combine(strLog, "css.css"));
+				int iMessages = 0;
+				Timer timer = Answer(frm => { iMessages++; frm.Close(); });
+				Assert.Null(OpenConfig(frm => Click(frm, "cmd" + strName)));
+				timer.Dispose();
+				Assert.Equal(1, iMessages);
+				Assert.Equal(File.ReadAllText(Path.Combine(strLog, "css_" + strName.ToLower() + ".css")),
+					File.ReadAllText(Path.Combine(strLog, "css.css")));
+			}
 		}
 	}
 }
