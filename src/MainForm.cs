@@ -1,5 +1,11 @@
 using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using RestSharp;
+using RestSharp.Authenticators;
 
 namespace TopicPicker
 {
@@ -24,6 +30,7 @@ namespace TopicPicker
 		public static string strKeyword;
 		public static string strmp3name;
 		public static string strAccessToken;
+		public static string strAccessTokenSecret;
 
 		/// <summary>
 		/// プログラムのフォルダです（末尾の区切り文字は付きません）。
@@ -67,10 +74,50 @@ namespace TopicPicker
 		}
 
 		/// <summary>
-		/// Twitter連携の認証を行います。
+		/// Twitter連携の認証（PIN 方式の OAuth 1.0a）を行い、アクセストークンを保持します。
+		/// 接続先とコンシューマキーは App.config の appSettings から読みます。
 		/// </summary>
 		public void OAuthFunc()
 		{
+			string strApiUrl			= ConfigurationManager.AppSettings["TwitterApiUrl"];
+			string strConsumerKey		= ConfigurationManager.AppSettings["ConsumerKey"];
+			string strConsumerSecret	= ConfigurationManager.AppSettings["ConsumerSecret"];
+			RestClient client = new RestClient(strApiUrl);
+
+			// リクエストトークンを取得
+			client.Authenticator = OAuth1Authenticator.ForRequestToken(strConsumerKey, strConsumerSecret, "oob");
+			string strRequest = client.Execute(new RestRequest("oauth/request_token", Method.POST)).Content;
+			string strRequestToken = GetParam(strRequest, "oauth_token");
+
+			// ブラウザで認証ページを開き、表示された PIN を入力してもらう
+			// （Mono 6.6 以降の Process.Start は URL を開けないため、Windows 以外では xdg-open に渡す）
+			string strAuthorizeUrl = strApiUrl + "/oauth/authorize?oauth_token=" + strRequestToken;
+			if(Environment.OSVersion.Platform == PlatformID.Unix){
+				Process.Start("xdg-open", "\"" + strAuthorizeUrl + "\"");
+			}
+			else{
+				Process.Start(strAuthorizeUrl);
+			}
+			string strPin = Interaction.InputBox("ブラウザに表示された PIN を入力してください。", "Twitter連携の認証", "");
+
+			// PIN を添えてアクセストークンを取得
+			client.Authenticator = OAuth1Authenticator.ForAccessToken(strConsumerKey, strConsumerSecret, strRequestToken, GetParam(strRequest, "oauth_token_secret"), strPin);
+			IRestResponse response = client.Execute(new RestRequest("oauth/access_token", Method.POST));
+			if(!response.IsSuccessful){
+				MessageBox.Show("Twitter連携の認証に失敗しました。");
+				return;
+			}
+			strAccessToken			= GetParam(response.Content, "oauth_token");
+			strAccessTokenSecret	= GetParam(response.Content, "oauth_token_secret");
+		}
+
+		/// <summary>
+		/// "名前=値&amp;…" 形式の応答から、指定した名前の値を取り出します。
+		/// （System.Web の HttpUtility は Mono で appSettings を読めなくするため使いません）
+		/// </summary>
+		private static string GetParam(string strContent, string strName)
+		{
+			return Uri.UnescapeDataString(Regex.Match(strContent, "(?:^|&)" + strName + "=([^&]*)").Groups[1].Value);
 		}
 	}
 }

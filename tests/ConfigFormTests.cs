@@ -1,9 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace TopicPicker
 {
@@ -217,11 +223,65 @@ namespace TopicPicker
 				File.Delete(Path.Combine(strLog, "css.css"));
 				int iMessages = 0;
 				Timer timer = Answer(frm => { iMessages++; frm.Close(); });
-				Assert.Null(OpenConfig(frm => Click(frm, "cmd" + strName)));
+				Exception ex = OpenConfig(frm => Click(frm, "cmd" + strName));
 				timer.Dispose();
+				Assert.Null(ex);
 				Assert.Equal(1, iMessages);
 				Assert.Equal(File.ReadAllText(Path.Combine(strLog, "css_" + strName.ToLower() + ".css")),
 					File.ReadAllText(Path.Combine(strLog, "css.css")));
+			}
+		}
+
+		[Fact]
+		public void J7_ReauthenticationKeepsIssuedToken()
+		{
+			// ブラウザの代わりに、開かれた URL を記録する xdg-open を PATH の先頭に置きます。
+			string strUrlFile = Path.Combine(MainForm.curdir, "authorize_url.txt");
+			string strOpen = Path.Combine(MainForm.curdir, "xdg-open");
+			File.WriteAllText(strOpen, "#!/bin/sh\necho \"$1\" > '" + strUrlFile + ".tmp' && mv '" + strUrlFile + ".tmp' '" + strUrlFile + "'\n");
+			Process.Start("chmod", "+x " + strOpen).WaitForExit();
+			Environment.SetEnvironmentVariable("PATH", MainForm.curdir + ":" + Environment.GetEnvironmentVariable("PATH"));
+			List<string> issued = new List<string>();
+			Process stub = new Process();
+			stub.StartInfo = new ProcessStartInfo("python3", "twitter_oauth.py 18790");
+			stub.StartInfo.WorkingDirectory = MainForm.curdir;
+			stub.StartInfo.UseShellExecute = false;
+			stub.StartInfo.RedirectStandardOutput = true;
+			stub.OutputDataReceived += (s, e) => { lock(issued) issued.Add(e.Data); };
+			stub.Start();
+			stub.BeginOutputReadLine();
+			try
+			{
+				Assert.True(SpinWait.SpinUntil(() => { lock(issued) return issued.Count > 0; }, 10000));
+				foreach(bool bRightPin in new bool[]{ true, false })
+				{
+					File.Delete(strUrlFile);
+					int iMessages = 0;
+					// 利用者の代わりに、認証ページの PIN（または誤った PIN）を入力します。
+					Timer timer = Answer(frm => {
+						TextBox[] pin = frm.Controls.OfType<TextBox>().ToArray();
+						if(pin.Length == 0){ iMessages++; frm.Close(); return; }
+						if(!File.Exists(strUrlFile)) return;
+						string strPage = new WebClient().DownloadString(File.ReadAllText(strUrlFile).Trim());
+						pin[0].Text = bRightPin ? Regex.Match(strPage, "id=\"pin\">(\\d+)<").Groups[1].Value : "wrong";
+						((Button)frm.AcceptButton).PerformClick();
+					});
+					Exception ex = OpenConfig(frm => Click(frm, "cmdAuth"));
+					timer.Dispose();
+					Assert.Null(ex);
+					if(bRightPin){
+						Assert.Equal(0, iMessages);
+						lock(issued) Assert.Contains("access token " + MainForm.strAccessToken + " secret " + MainForm.strAccessTokenSecret, issued);
+					}
+					else{
+						Assert.Equal(1, iMessages);
+						Assert.Equal("", MainForm.strAccessToken);
+					}
+				}
+			}
+			finally
+			{
+				stub.Kill();
 			}
 		}
 	}
