@@ -638,7 +638,7 @@ namespace TopicPicker
 	            //レジストリ キー“Microsoft\Windows\CurrentVersion\Run” を.NET Frameworkで使用
 				Microsoft.Win32.RegistryKey gyouinKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run",true);
 	            //レジストリの値を削除する
-				gyouinKey.DeleteValue("Dorvomex_TopicPicker");
+				gyouinKey.DeleteValue("Dorvomex_TopicPicker", false);
 				gyouinKey.Close();		
 			}
 			catch{}
