@@ -620,13 +620,13 @@ namespace TopicPicker
 			//Windowsの起動時に自動実行　設定
 			try{
 	            //レジストリ キー “Microsoft\Windows\CurrentVersion\Run” を.NET Frameworkで使用
-				Microsoft.Win32.RegistryKey gyouinKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run",true);
+				Microsoft.Win32.RegistryKey runKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run",true);
 
 	            //レジストリに値を書き込む
-				gyouinKey.SetValue("Dorvomex_TopicPicker", System.Windows.Forms.Application.ExecutablePath);	    
+				runKey.SetValue("Dorvomex_TopicPicker", System.Windows.Forms.Application.ExecutablePath);	    
 				// Skipped if SetValue throws, and the key is then left to be released when it is
 				// collected.
-				gyouinKey.Close();
+				runKey.Close();
 			}
 			catch{}
 		}
@@ -636,10 +636,10 @@ namespace TopicPicker
 			//Windowsの起動時に自動実行　解除
 			try{
 	            //レジストリ キー“Microsoft\Windows\CurrentVersion\Run” を.NET Frameworkで使用
-				Microsoft.Win32.RegistryKey gyouinKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run",true);
+				Microsoft.Win32.RegistryKey runKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run",true);
 	            //レジストリの値を削除する
-				gyouinKey.DeleteValue("Dorvomex_TopicPicker", false);
-				gyouinKey.Close();		
+				runKey.DeleteValue("Dorvomex_TopicPicker", false);
+				runKey.Close();		
 			}
 			catch{}
 
