@@ -113,7 +113,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J0_StartOpensConfigAsDialog()
+		public void StartOpensConfigAsDialog()
 		{
 			Assert.Same(mainForm, MainForm.mainForm);
 			Assert.True(File.Exists(Path.Combine(MainForm.curdir, "TopicPicker.exe")));
@@ -123,7 +123,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J1_ShowsStoredSettings()
+		public void ShowsStoredSettings()
 		{
 			Store(2);
 			string[] shown = null;
@@ -135,7 +135,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J2_SavesAndShowsAgain()
+		public void SavesAndShowsAgain()
 		{
 			Store(1);
 			Assert.Null(OpenConfig(frm => {
@@ -154,7 +154,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J2_BadNumberKeepsEverythingAndStaysOpen()
+		public void BadNumberKeepsEverythingAndStaysOpen()
 		{
 			Store(1);
 			string strBefore = Stored();
@@ -171,7 +171,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J3_CancelAfterPresetKeepsEverything()
+		public void CancelAfterPresetKeepsEverything()
 		{
 			Store(1);
 			string strBefore = Stored();
@@ -184,7 +184,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J4_PresetsReachMainFormOnOK()
+		public void PresetsReachMainFormOnOK()
 		{
 			Store(1);
 			OpenConfig(frm => { Click(frm, "cmdCheck"); Click(frm, "cmdOK"); });
@@ -194,7 +194,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J5_StartWithWindowsSetAndReset()
+		public void StartWithWindowsSetAndReset()
 		{
 			// Windows には常にある Run キーを、Mono のレジストリに用意します。
 			const string strRun = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
@@ -215,7 +215,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J6_StylePresetsReplaceCss()
+		public void StylePresetsReplaceCss()
 		{
 			string strLog = Path.Combine(MainForm.curdir, "log");
 			foreach(string strName in new string[]{ "Small1", "Small2", "BigA1", "BigB1" })
@@ -233,7 +233,7 @@ namespace TopicPicker
 		}
 
 		[Fact]
-		public void J7_ReauthenticationKeepsIssuedToken()
+		public void ReauthenticationKeepsIssuedToken()
 		{
 			// ブラウザの代わりに、開かれた URL を記録する xdg-open を PATH の先頭に置きます。
 			string strUrlFile = Path.Combine(MainForm.curdir, "authorize_url.txt");
